@@ -64,11 +64,15 @@ public static class Play
 				Application.Frame();
 				break;
 			case "enter":
+				GameObject trigger = GameObject.Find(w[1]);
 				Component coll = GameObject.Find(w[2])?.GetComponent(typeof(Collider));
 				// An unknown name or an object without a collider is ignored, like any other bad line.
-				foreach (Component c in coll == null ? new Component[0] : GameObject.Find(w[1])?.components.ToArray() ?? new Component[0])
+				if (trigger != null && coll != null)
 				{
-					c.Send("OnTriggerEnter", coll);
+					foreach (Component c in trigger.components.ToArray())
+					{
+						c.Send("OnTriggerEnter", coll);
+					}
 				}
 				Application.Frame();
 				break;
