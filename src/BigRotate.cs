@@ -1,4 +1,3 @@
-[System.Serializable]
 public class BigRotate : UnityEngine.MonoBehaviour
 {
 	public float dor = 2;

@@ -1,4 +1,3 @@
-[System.Serializable]
 public class LevelEnd : UnityEngine.MonoBehaviour
 {
 	public string ToLevel = "Level1";

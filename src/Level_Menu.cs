@@ -1,4 +1,3 @@
-[System.Serializable]
 public class Level_Menu : UnityEngine.MonoBehaviour
 {
 	public int speed = 5;

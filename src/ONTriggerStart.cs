@@ -1,4 +1,3 @@
-[System.Serializable]
 public class ONTriggerStart : UnityEngine.MonoBehaviour
 {
 	void OnTriggerEnter(UnityEngine.Collider coll)

@@ -1,4 +1,3 @@
-[System.Serializable]
 public class Show_Ex : UnityEngine.MonoBehaviour
 {
 	public float timer = 6;

@@ -1,4 +1,3 @@
-[System.Serializable]
 public class SoundScript : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.GUISkin customSkin;

@@ -1,4 +1,3 @@
-[System.Serializable]
 public class localRot : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.Vector3 LocRot;

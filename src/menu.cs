@@ -1,4 +1,3 @@
-[System.Serializable]
 public class menu : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.GUISkin customSkin;
