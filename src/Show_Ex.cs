@@ -11,13 +11,13 @@ public class Show_Ex : UnityEngine.MonoBehaviour
 		if (timer > 0 && timer <= 2)
 		{
 			UnityEngine.Color color = renderer.material.color;
-			color.a = renderer.material.color.a - UnityEngine.Time.fixedDeltaTime / 2;
+			color.a -= UnityEngine.Time.fixedDeltaTime / 2;
 			renderer.material.color = color;
 		}
 		if (timer > 4 && timer <= 6)
 		{
 			UnityEngine.Color color = renderer.material.color;
-			color.a = renderer.material.color.a + UnityEngine.Time.fixedDeltaTime / 2;
+			color.a += UnityEngine.Time.fixedDeltaTime / 2;
 			renderer.material.color = color;
 		}
 		if (timer <= -2)

@@ -93,14 +93,14 @@ public class menu : UnityEngine.MonoBehaviour
 		{
 			UnityEngine.Rect area = pos;
 			UnityEngine.GUI.Box(area, "Authors");
-			area.x = area.x + 20;
-			area.y = area.y + 40;
+			area.x += 20;
+			area.y += 40;
 			UnityEngine.GUI.Label(area, "Idea: J.Doe");
-			area.y = area.y + 25;
+			area.y += 25;
 			UnityEngine.GUI.Label(area, "Realization: R.Roe");
-			area.y = area.y + 25;
+			area.y += 25;
 			UnityEngine.GUI.Label(area, "Specially for IGDC #95");
-			area.y = area.y + 30;
+			area.y += 30;
 			UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(area.x, area.y, 100, 100), Tex, UnityEngine.ScaleMode.ScaleToFit, true);
 			if (UnityEngine.GUI.Button(new UnityEngine.Rect(pos.x + pos.width - 40, pos.y + 5, 35, 25), "x"))
 			{
